@@ -205,7 +205,7 @@ public class POSTReqest : MonoBehaviour {
 		{
 			Debug.Log(string.Format("HTTP_ERROR :: WebException raised! :: {0}", ex.Message));
 			Debug.Log("No connect");
-			NoConnect.instance.Show("Server not \navailable");
+			PurchasePopUp.Instance.NoInternet ();
 		}
 		catch (Exception ex)
 		{			Debug.Log(string.Format("HTTP_ERROR :: Exception raised! :: {0}", ex.Message));
