@@ -77,6 +77,9 @@ public class Reel : MonoBehaviour {
 	public void InitializeObjects()
 	{
 		InitVariables();
+		foreach(GameObject obj in objectList)
+			Destroy(obj);
+		objectList.Clear();
 		imgPath = "Theme" + GLOBAL.selectedTheme + "/ReelObjects/";
 		blurImgPath = "Theme" + GLOBAL.selectedTheme + "/ReelObjects/Blur/";
 		Vector3 objectPosition = initPosition;

@@ -119,9 +119,8 @@ public class SlotMachine : MonoBehaviour {
 		int averbetIndex=0;
 		for (int i = 1; i < CONSTANT.betList.Length; i++)
 		{
-			// Both comparisons are strict, so a budget exactly equal to some line total matches no
-			// pair and that step is skipped.
-			if(CONSTANT.betList[i-1]*GLOBAL.selectedLine<bet && bet<CONSTANT.betList[i]*GLOBAL.selectedLine)
+			// A budget equal to a line total takes the bet below it, whose total stays under.
+			if(CONSTANT.betList[i-1]*GLOBAL.selectedLine<bet && bet<=CONSTANT.betList[i]*GLOBAL.selectedLine)
 			{
 				averbet=CONSTANT.betList [i-1];
 				averbetIndex=i-1;
@@ -163,8 +162,8 @@ public class SlotMachine : MonoBehaviour {
 		}
 
 		// Back is handled only while the scene is active. Spinning and the instruction panel clear
-		// that state.
-		if(Input.GetKeyDown(KeyCode.Escape) && IsGameSceneactive)
+		// that state; in the card game, Escape closes the card game instead.
+		if(Input.GetKeyDown(KeyCode.Escape) && IsGameSceneactive && !PickTheCard.activeSelf)
 		{
 			print("In Slot Update");
 				GuiManager.instance.OnBack();
@@ -449,8 +448,8 @@ GuiManager.instance.StoreGameMoney ();
 			popups[6].localScale = Vector3.Lerp(fromScale,toScale,i);
 			yield return 0;
 		};
-		// This stops every coroutine on this component, not only the popup grow animation.
-		StopAllCoroutines ();
+		// The free spins wait for continueGameAfterFreeSpin.
+		StopCoroutine ("WaitForFreeSpin");
 	}
 	public void continueGameAfterFreeSpin(){
 		bgBlack.SetActive (false);
@@ -591,13 +590,12 @@ GuiManager.instance.StoreGameMoney ();
 
 
 		// scoreToDisplay is incremented twice per tick, once for each text, so the credits text
-		// runs one step ahead of the win text. Each tick therefore adds about a tenth of the win,
-		// and the count-up takes roughly ten ticks of 0.05 s.
-		txtTotalWin.text = "WIN:  "+((scoreToDisplay +=(GLOBAL.CurrentWin /20) ));
-		txttotalCredits.text =  String.Format("{0:#,0}", (GLOBAL.coinsBefore + ((scoreToDisplay +=(GLOBAL.CurrentWin /20) ))));
+		// runs one step ahead of the win text. Each step adds a twentieth of the win, at least 1,
+		// so the count-up always ends.
+		txtTotalWin.text = "WIN:  "+((scoreToDisplay +=Math.Max(1, GLOBAL.CurrentWin /20) ));
+		txttotalCredits.text =  String.Format("{0:#,0}", (GLOBAL.coinsBefore + ((scoreToDisplay +=Math.Max(1, GLOBAL.CurrentWin /20) ))));
 		
-		// The count-up restarts itself until it reaches CurrentWin. If CurrentWin / 20 is 0, for
-		// example with an integer win under 20, it never advances.
+		// The count-up restarts itself until it reaches CurrentWin.
 		if(scoreToDisplay < GLOBAL.CurrentWin)
 		{
 			StartCoroutine(IncreaseCredit());
@@ -687,6 +685,7 @@ GuiManager.instance.StoreGameMoney ();
 		}
 		foreach(int line in GLOBAL.win_l)
 		{
+			LineManager.instance.EnableLine (line);
 			for (int i = 0; i <  3; i++) {
 				if(!flag)
 					sameObjects.Add(allReel[i].GetComponent<Reel>().objectList[LinePattern.allLinePattern[line][i]]);
@@ -704,5 +703,6 @@ GuiManager.instance.StoreGameMoney ();
 		{
 			StartCoroutine(PlayObjectAnimation(obj.transform));
 		}
+		LineManager.instance.TurnBasedLineDisplay ();
 	}
 }
