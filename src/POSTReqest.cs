@@ -233,7 +233,7 @@ public class POSTReqest : MonoBehaviour {
 		switch (key) {
 		case "win_combo":
 			string win_c = vol.Replace ("[", string.Empty);
-			win_combo = Array.ConvertAll (win_c.Replace ("]", string.Empty).Split (','), int.Parse);
+			win_combo = Array.ConvertAll (win_c.Replace ("]", string.Empty).Split (new char[] {','}, StringSplitOptions.RemoveEmptyEntries), int.Parse);
 			GLOBAL.win_combo = win_combo;
 			break;
 		case "first_login":

@@ -50,13 +50,14 @@ public class RuleTests : SceneTest
 	public void ParseReqReadsTheServersKeys ()
 	{
 		POSTReqest request = new POSTReqest ();
-		request.ParseReq ("win_line={0: 250, 3: 100}>cards=[2, 1, 3]>reel=0,21,5>bonusFlag=False>free_spin=3");
+		request.ParseReq ("win_combo=[2, 1, 6]>win_line={0: 250, 3: 100}>cards=[2, 1, 3]>reel=0,21,5>bonusFlag=False>free_spin=3");
 		Assert.Equal (new[] { 0, 3 }, GLOBAL.win_l);
 		Assert.Equal (new[] { 2, 1, 3 }, GLOBAL.win_cards);
 		Assert.Equal (new[] { 3, 2, 8 }, new[] { GLOBAL.reel1, GLOBAL.reel2, GLOBAL.reel3 });
 		Assert.Equal (1, PlayerPrefs.GetInt ("IsBonusGiven"));
-		request.ParseReq ("win_line={}>bonusFlag=True>free_spin=0>no_value");
+		request.ParseReq ("win_combo=[]>win_line={}>bonusFlag=True>free_spin=0>no_value");
 		Assert.Empty (GLOBAL.win_l);
+		Assert.Empty (GLOBAL.win_combo);
 		Assert.Equal (0, PlayerPrefs.GetInt ("IsBonusGiven"));
 		Assert.Equal (3, GLOBAL.lastFreeSpin);
 	}
