@@ -29,8 +29,7 @@ public class CardTouchListener : MonoBehaviour {
 		stopRotate = false;
 		EndOfBonusGame = false;
 		POSTReqest third_session = new POSTReqest ();
-		string outD = string.Empty;
-		outD = third_session.sendGet (third_session.SerGetReq (third_session.ThirdBonus(GLOBAL.selectedbet, 0, 0)));
+		string outD = third_session.sendGet (third_session.SerGetReq (third_session.ThirdBonus(GLOBAL.selectedbet, 0, 0)));
 		third_session.ParseReq (outD);
 		isSelected = false;
 		nextCard = false;
@@ -122,8 +121,7 @@ public class CardTouchListener : MonoBehaviour {
 	{
 		nextCard = true;
 		POSTReqest req = new POSTReqest ();
-		string outData = string.Empty;
-		outData = req.sendGet (req.SerGetReq (req.ThirdBonus(GLOBAL.selectedbet, bonusMoney, 1)));
+		string outData = req.sendGet (req.SerGetReq (req.ThirdBonus(GLOBAL.selectedbet, bonusMoney, 1)));
 		req.ParseReq (outData);
 
 		Debug.Log ("Bonus money - " + bonusMoney);
@@ -136,7 +134,7 @@ public class CardTouchListener : MonoBehaviour {
 		nextCard = true;
 		float myTime = 0.3f;  
 		float i = 0.0f;
-		float rate = (float)1.0f / (float)myTime;
+		float rate = 1.0f / myTime;
 		Vector3 fromScale = targetTransform.localScale;
 
 		while (i < 1.0f)
@@ -151,7 +149,7 @@ public class CardTouchListener : MonoBehaviour {
 
 		if (toScale.x == 0)
 		{
-			((Transform)targetTransform).GetComponent<SpriteRenderer>().sprite = allCards[rndNo-1];
+			targetTransform.GetComponent<SpriteRenderer>().sprite = allCards[rndNo-1];
 			StartCoroutine(FlipCard(targetTransform, new Vector3(1, 1, 1)));
 		}
 		nextCard = false;
@@ -184,11 +182,7 @@ public class CardTouchListener : MonoBehaviour {
 
 	private float CheckWin(int num)
 	{
-		float result = 0f;
-		result = num;
-
-
-		return result;
+		return num;
 	}
 	public void NewCards()
 	{

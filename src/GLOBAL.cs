@@ -27,8 +27,4 @@ public class GLOBAL {
 	public static void setLevelNumber (int level) {
 		PlayerPrefs.SetInt ("GameLevelForSlot", level);
 	}
-
-	public static int getChipsSlotEventNumber () {
-		return PlayerPrefs.GetInt ("ChipsSlotEventNumber");
-	}
 }

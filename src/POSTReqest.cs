@@ -228,7 +228,6 @@ public class POSTReqest : MonoBehaviour {
 	}
 
 	public void ChangeParam(string key, string vol){
-		string[] removeric = new string[3]{ " ", "[", "]" };
 		List<int> buf_list = new List<int> ();
 		switch (key) {
 		case "win_combo":

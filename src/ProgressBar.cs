@@ -69,7 +69,6 @@ public class ProgressBar : MonoBehaviour
 	private IEnumerator IncreseProgress()
 	{
 		yield return new WaitForSeconds (1.3f);
-		float finalBet = CONSTANT.betList [CONSTANT.betList.Length - 1];
 		progress = GLOBAL.exp * 0.01f;
 		ProgressBg.transform.localScale = new Vector3 (0, 1, 1);
 		for (float i = 0; i < progress; i += 0.01f)

@@ -37,7 +37,7 @@ public class PurchasePopUp : MonoBehaviour
 	public void DisplayPurchasePopUp(string Message)
 	{
 		//Updating the StringMesh , that will show the message
-		((Transform)PurchasePopUpObject.transform.GetChild(0)).GetComponent<tk2dTextMesh>().text = Message;
+		PurchasePopUpObject.transform.GetChild(0).GetComponent<tk2dTextMesh>().text = Message;
 		PurchasePopUpObject.SetActive(true);
 	}
 	//Close the Purchase Popup

@@ -30,10 +30,9 @@ public class SettingsPopup : MonoBehaviour {
 			print("FB Login worked!");
 			PlayerPrefs.SetInt("FBUser", 1);
 			POSTReqest getReq = new POSTReqest();
-			string resResponce = string.Empty;
 			// The login request runs only after the social login succeeds; its response is not
 			// read here.
-			resResponce = getReq.sendGet(getReq.SerGetReq(getReq.UserLogin()));			
+			getReq.sendGet(getReq.SerGetReq(getReq.UserLogin()));			
 		}
 		else
 		{

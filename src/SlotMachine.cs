@@ -73,8 +73,7 @@ public class SlotMachine : MonoBehaviour {
 	void Start () {
 		POSTReqest request = new POSTReqest ();
 
-		string response = string.Empty;
-		response = request.sendGet(request.SerGetReq(request.UserLogin()));
+		string response = request.sendGet(request.SerGetReq(request.UserLogin()));
 
 		request.ParseReq (response);
 		SetAverBet ();
@@ -114,7 +113,7 @@ public class SlotMachine : MonoBehaviour {
 	{
 		// Integer division runs first, so credits under 100 give a budget of 0 and the bet falls
 		// back to betList[0].
-		int bet = (int)(((GLOBAL.totalCredit)/100*7));
+		int bet = GLOBAL.totalCredit/100*7;
 		int averbet = CONSTANT.betList [0];
 		int averbetIndex=0;
 		for (int i = 1; i < CONSTANT.betList.Length; i++)
@@ -198,8 +197,7 @@ public class SlotMachine : MonoBehaviour {
 		// here.
 		txttotalCredits.text = String.Format("{0:#,0}", (GLOBAL.totalCredit-(GLOBAL.selectedbet*GLOBAL.selectedLine)));
 		}
-		string response = string.Empty;
-		response = request.sendGet (request.SerGetReq (request.UserSpeen (GLOBAL.selectedLine, GLOBAL.selectedbet)));
+		string response = request.sendGet (request.SerGetReq (request.UserSpeen (GLOBAL.selectedLine, GLOBAL.selectedbet)));
 		// An empty server response leaves the reels still and the spin button disabled.
 		if (response != string.Empty) {
 			request.ParseReq (response);
@@ -462,8 +460,7 @@ GuiManager.instance.StoreGameMoney ();
 	
 	IEnumerator WaitForFreeSpin(){
 
-		float speenTime = 0;
-					yield return new WaitForSeconds (speenTime + 1f);
+					yield return new WaitForSeconds (1f);
 						SpinSlotMachine ();
 						LineManager.instance.DisableAllLines ();
 		
@@ -471,8 +468,7 @@ GuiManager.instance.StoreGameMoney ();
 	
 	IEnumerator WaitForAutoSpin(){
 		
-		float speenTime = 0;
-		yield return new WaitForSeconds (speenTime + 1f);
+		yield return new WaitForSeconds (1f);
 		// autoSpin is checked again after the wait, so pressing Stop during that second cancels
 		// the spin.
 		if (GLOBAL.autoSpin > 0) {
@@ -626,7 +622,6 @@ GuiManager.instance.StoreGameMoney ();
 				}
 	}
 	void enableSpinBtn(){
-		int chipsEventNumber = GLOBAL.getChipsSlotEventNumber ();
 		if (GLOBAL.CurrentWin > 0&&!isDoubleUpActivated) {
 			txtFreeSpin.text = "";
 		}
@@ -652,7 +647,6 @@ GuiManager.instance.StoreGameMoney ();
 	
 	public void displayLevelNumber()
 	{
-		int levelNumber = GLOBAL.getLevelNumber ();
 		txtLevelNumber.text = "" + GLOBAL.getLevelNumber ();
 	}
 
