@@ -227,27 +227,27 @@ public class POSTReqest : MonoBehaviour {
 		}
 	}
 
-	public void ChangeParam(string key, string vol){
+	public void ChangeParam(string key, string value){
 		List<int> buf_list = new List<int> ();
 		switch (key) {
 		case "win_combo":
-			string win_c = vol.Replace ("[", string.Empty);
+			string win_c = value.Replace ("[", string.Empty);
 			win_combo = Array.ConvertAll (win_c.Replace ("]", string.Empty).Split (new char[] {','}, StringSplitOptions.RemoveEmptyEntries), int.Parse);
 			GLOBAL.win_combo = win_combo;
 			break;
 		case "first_login":
-			GLOBAL.first_login = Convert.ToInt32 (vol);
+			GLOBAL.first_login = Convert.ToInt32 (value);
 			print("First login = " + GLOBAL.first_login);
 			break;
 		case "totalCoins":
-			GLOBAL.totalCredit = Convert.ToInt32 (vol);
-			print("Change total = " + Convert.ToInt32 (vol));
+			GLOBAL.totalCredit = Convert.ToInt32 (value);
+			print("Change total = " + Convert.ToInt32 (value));
 			break;
 		case "exp":
-			GLOBAL.exp = Convert.ToInt32(vol);
+			GLOBAL.exp = Convert.ToInt32(value);
 			break;
 		case "bonus":
-			if (Convert.ToInt32 (vol) > 0) {
+			if (Convert.ToInt32 (value) > 0) {
 				GLOBAL.bonus = true;
 			} else {
 				GLOBAL.bonus = false;
@@ -255,26 +255,26 @@ public class POSTReqest : MonoBehaviour {
 			break;
 		case "bonusFlag":
 			Debug.Log ("Bonus");
-			if (vol == "True") {
+			if (value == "True") {
 				PlayerPrefs.SetInt ("IsBonusGiven", 0);
 			} else {
 				PlayerPrefs.SetInt ("IsBonusGiven", 1);
 			}
 			break;
 		case "coins":
-			GLOBAL.CurrentWin = Convert.ToInt32 (vol);
+			GLOBAL.CurrentWin = Convert.ToInt32 (value);
 			break;
 		case "lvl":
 			Debug.Log ("Lvl");
-			GLOBAL.setLevelNumber(Convert.ToInt32 (vol));
+			GLOBAL.setLevelNumber(Convert.ToInt32 (value));
 			Debug.Log ("LEVEL = " + GLOBAL.getLevelNumber ());
 			break;
 		case "lvlup":
 			Debug.Log ("Lvlup");
-			GLOBAL.bonusCoins = Convert.ToInt32 (vol);
+			GLOBAL.bonusCoins = Convert.ToInt32 (value);
 			break;
 		case "reel":
-			string[] reels = vol.Split(',');
+			string[] reels = value.Split(',');
 			if (reels.Length < 3) {
 				break;
 			}
@@ -284,10 +284,10 @@ public class POSTReqest : MonoBehaviour {
 			Debug.Log ("line = " + GLOBAL.reel1 + " " + GLOBAL.reel2 + " " + GLOBAL.reel3);
 			break;
 		case "win_line":
-			Debug.Log ("Win line" + vol);
+			Debug.Log ("Win line" + value);
 			GLOBAL.win_l = new int[0];
-			if (vol.Length > 3) {
-				string new_s = vol.Trim (new char[] {'{', '}', ' '});
+			if (value.Length > 3) {
+				string new_s = value.Trim (new char[] {'{', '}', ' '});
 				string[] new_array = new_s.Split (',');
 				foreach (string item in new_array) {
 					buf_list.Add (Convert.ToInt32 (item.Split (':') [0]));
@@ -297,18 +297,18 @@ public class POSTReqest : MonoBehaviour {
 			break;
 		case "free_spin":
 			GLOBAL.lastFreeSpin = GLOBAL.freeSpin;
-			GLOBAL.freeSpin = Convert.ToInt32 (vol);
+			GLOBAL.freeSpin = Convert.ToInt32 (value);
 			break;
 		case "secondBonus":
-			GLOBAL.secBonus = Convert.ToInt32 (vol);
+			GLOBAL.secBonus = Convert.ToInt32 (value);
 			break;
 		case "111explvl":
 			Debug.Log ("123");
-			GLOBAL.xpString = vol;
+			GLOBAL.xpString = value;
 			break;
 		case "cards":
-			if (vol.Length > 2) {
-				string cards_c = vol.Replace ("[", string.Empty);
+			if (value.Length > 2) {
+				string cards_c = value.Replace ("[", string.Empty);
 				int[] b = Array.ConvertAll (cards_c.Replace ("]", string.Empty).Split (','), int.Parse);
 				GLOBAL.win_cards = b;
 				Debug.Log ("wwwwwwwwwwwwwwwwwww - " + b.Length);
