@@ -4,7 +4,7 @@ using System.Net;
 using UnityEngine;
 using Xunit;
 
-// One test a job (design.md, The jobs), run as the start joins it.
+// One test for each thing the player does, run as the start joins it.
 public class GameTests : SceneTest
 {
 	[Fact]

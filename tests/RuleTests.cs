@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules and the server calls that the jobs rest on (jobs 11 and 12).
+// The rules and the server calls that the game rests on.
 public class RuleTests : SceneTest
 {
 	[Fact]
@@ -80,7 +80,7 @@ public class RuleTests : SceneTest
 		Assert.Equal (0, GLOBAL.first_login);
 	}
 
-	// The mends: each of these failed before it.
+	// Rules that were broken once, each in its own way.
 	[Fact]
 	public void ReopeningAThemeKeepsFourSymbolsPerReel ()
 	{
