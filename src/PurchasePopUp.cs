@@ -36,7 +36,7 @@ public class PurchasePopUp : MonoBehaviour
 	//Displaying Purchase Popup Dialog. We will show the message that will passed as parameter
 	public void DisplayPurchasePopUp(string Message)
 	{
-		//Updating the StringMesh , that will show the message
+		//Updating the tk2dTextMesh, that will show the message
 		PurchasePopUpObject.transform.GetChild(0).GetComponent<tk2dTextMesh>().text = Message;
 		PurchasePopUpObject.SetActive(true);
 	}
